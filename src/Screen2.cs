@@ -51,8 +51,8 @@ public abstract class Screen2 : MonoBehaviour {
 	//Two always window serve para criar janelas que possam ser chamadas em qualquer momento, possa voltar a posição inicial ou ir para posição de destino.
 	public virtual void TwoAlwaysWindow(){
 		if(!hiding){
-			hiding = true;
 			HideWindow();
+			hiding = true;
 		}else{
 			hiding = false;
 			ShowWindow();
