@@ -50,6 +50,8 @@ public class Popup : Screen2 {
 		// Repeated hide calls while already hiding are ignored.
 		if( !hiding ){
 			StopAllCoroutines();
+			// A hide before endTime also drops the pending ChangeWindow.
+			CancelInvoke("ChangeWindow");
 			Debug.Log("esconde "+gameObject.name);
 			hiding = true;
 			StartCoroutine(HidingWindow());
@@ -91,6 +93,7 @@ public class Popup : Screen2 {
 				Invoke ("ChangeWindow",endTime);
 
 			currentTime=0;
+			isShowing = true;
 
 			_breakHide = false;
 		}else{
@@ -118,6 +121,7 @@ public class Popup : Screen2 {
 		if(!_breakHide){
 			
 			currentTime=0;
+			isShowing = false;
 
 			transform.localScale = Vector3.zero;
 

@@ -113,24 +113,22 @@ public class UIControllerP : MonoBehaviour {
 			}
 
 			game.SetActive(true);
-		}
 
-		// This fade runs even when another transition held transicao, and it clears the flag at
-		// the end.
-		while(true){
+			while(true){
 
-			menu.GetComponent<CanvasGroup>().alpha -= tempoTransicao ;
+				menu.GetComponent<CanvasGroup>().alpha -= tempoTransicao ;
 			
-			if(menu.GetComponent<CanvasGroup>().alpha<= 0 )
-				break;
+				if(menu.GetComponent<CanvasGroup>().alpha<= 0 )
+					break;
 
 			
-			yield return new WaitForSeconds(.01f);
+				yield return new WaitForSeconds(.01f);
+			}
+
+			menu.SetActive(false);					
+
+			transicao = false;
 		}
-
-		menu.SetActive(false);					
-
-		transicao = false;
 		
 
 

@@ -35,7 +35,11 @@ public class JobTests
 	public void StartAndBack_SwitchMenuAndGame()
 	{
 		var ui = cena.ui;
+		// Start while the intro still fades is ignored, and the menu comes as usual.
+		cena.buttons.ComecarJogo();
 		AfterIntro();
+		Assert.True(ui.menu.activeSelf);
+		Assert.False(ui.game.activeSelf);
 		cena.buttons.ComecarJogo();
 		Host.Run(1);
 		Assert.True(ui.game.activeSelf && ui.gameIniciado);
@@ -76,8 +80,11 @@ public class JobTests
 	[Fact]
 	public void Narration_OpensThePopupsOneByOneWithTheirClips()
 	{
+		// Detected, then tracked a second later: one find, so one narration.
+		cena.target.SetStatus(TrackableBehaviour.Status.DETECTED);
+		Host.Run(1);
 		cena.target.SetStatus(TrackableBehaviour.Status.TRACKED);
-		Host.Run(5.1f);
+		Host.Run(4.1f);
 		for (int i = 0; i < 8; i++)
 		{
 			if (i > 0)
@@ -129,6 +136,12 @@ public class JobTests
 
 		popup.endTime = 1;
 		popup.nextWindow = cena.windows[1];
+		// Hidden before its end time, it changes to no window.
+		popup.ShowWindow();
+		Host.Run(.5f);
+		popup.HideWindow();
+		Host.Run(3);
+		Assert.Equal(0, Shown(cena.windows[1]));
 		popup.ShowWindow();
 		Host.Run(3);
 		Assert.Equal(0, Shown(popup));
@@ -151,6 +164,13 @@ public class JobTests
 		Host.Run(3);
 		Assert.Equal(0, Shown(fade));
 		Assert.False(fade.GetComponent<CanvasGroup>().blocksRaycasts);
+
+		// A popup next: the fade hides once the popup is shown.
+		next.nextWindow = cena.windows[0];
+		next.ChangeWindow();
+		Host.Run(3);
+		Assert.Equal(1, Shown(cena.windows[0]));
+		Assert.Equal(0, Shown(next));
 	}
 
 	[Fact]

@@ -51,12 +51,18 @@ namespace Vuforia
                                         TrackableBehaviour.Status previousStatus,
                                         TrackableBehaviour.Status newStatus)
         {
-            // Only these three statuses count as found. Any other status runs the lost path.
+            // Only these three statuses count as found. Any other status runs the lost path. A change
+            // from one found status to another is the same find, so the found path runs once.
             if (newStatus == TrackableBehaviour.Status.DETECTED ||
                 newStatus == TrackableBehaviour.Status.TRACKED ||
                 newStatus == TrackableBehaviour.Status.EXTENDED_TRACKED)
             {
-                OnTrackingFound();
+                if (previousStatus != TrackableBehaviour.Status.DETECTED &&
+                    previousStatus != TrackableBehaviour.Status.TRACKED &&
+                    previousStatus != TrackableBehaviour.Status.EXTENDED_TRACKED)
+                {
+                    OnTrackingFound();
+                }
             }
             else
             {
