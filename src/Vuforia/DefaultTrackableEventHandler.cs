@@ -51,15 +51,11 @@ namespace Vuforia
                                         TrackableBehaviour.Status previousStatus,
                                         TrackableBehaviour.Status newStatus)
         {
-            // Only these three statuses count as found. Any other status runs the lost path. A change
-            // from one found status to another is the same find, so the found path runs once.
-            if (newStatus == TrackableBehaviour.Status.DETECTED ||
-                newStatus == TrackableBehaviour.Status.TRACKED ||
-                newStatus == TrackableBehaviour.Status.EXTENDED_TRACKED)
+            // Any status that is not found runs the lost path. A change from one found status to
+            // another is the same find, so the found path runs once.
+            if (IsFound(newStatus))
             {
-                if (previousStatus != TrackableBehaviour.Status.DETECTED &&
-                    previousStatus != TrackableBehaviour.Status.TRACKED &&
-                    previousStatus != TrackableBehaviour.Status.EXTENDED_TRACKED)
+                if (!IsFound(previousStatus))
                 {
                     OnTrackingFound();
                 }
@@ -76,6 +72,14 @@ namespace Vuforia
 
 
         #region PRIVATE_METHODS
+
+        // Only these three statuses count as found.
+        private static bool IsFound(TrackableBehaviour.Status status)
+        {
+            return status == TrackableBehaviour.Status.DETECTED ||
+                   status == TrackableBehaviour.Status.TRACKED ||
+                   status == TrackableBehaviour.Status.EXTENDED_TRACKED;
+        }
 
         private void OnTrackingFound()
         {
