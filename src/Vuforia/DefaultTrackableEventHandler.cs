@@ -84,7 +84,7 @@ namespace Vuforia
         private void OnTrackingFound()
         {
             // Effects and narration start before the child content becomes visible.
-            Poft.GetComponent<ParticleSystem>().Play();
+            Poft.Play();
 
             CaixaAnim.GetComponent<Animator>().SetBool("Comecar", true);
             RacaoAnim.GetComponent<Animator>().SetBool("Comecar", true);
@@ -116,7 +116,7 @@ namespace Vuforia
         {
             // Narration, particles and animations are stopped before the content is hidden.
             anim.paratudo();
-            Poft.GetComponent<ParticleSystem>().Stop();
+            Poft.Stop();
 
             CaixaAnim.GetComponent<Animator>().SetBool("Comecar", false);
             RacaoAnim.GetComponent<Animator>().SetBool("Comecar", false);
